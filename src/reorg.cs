@@ -6,8 +6,6 @@ using GeneXus.Application;
 using GeneXus.Utils;
 using GeneXus.Resources;
 using System.Runtime.CompilerServices;
-using GeneXus.Metadata;
-using GeneXus.Procedure;
 using System.Xml.Serialization;
 
 namespace Jalnora.Security.API
@@ -840,6 +838,55 @@ namespace Jalnora.Security.API
 					}
 				}
 			);
+		}
+	}
+
+	/// <summary>
+	/// The cursors of reorg. Cursors 0 to 17 count the rows of each table in TablesCount's order,
+	/// cursor 18 looks a table up in the catalog and cursor 19 a column. getResults fills the
+	/// buffers that initialize registers for each cursor, in the order of the selected columns.
+	/// </summary>
+	public class reorg__default : IDataStoreHelper
+	{
+		public string[] getCursors( )
+		{
+			return new string[] {
+				"SELECT COUNT(*) FROM \"ROLEAPPTYPEPRMPROP\"",
+				"SELECT COUNT(*) FROM \"APPMENUPROP\"",
+				"SELECT COUNT(*) FROM \"APPMENUOPTIONPROP\"",
+				"SELECT COUNT(*) FROM \"ROLEPROP\"",
+				"SELECT COUNT(*) FROM \"APPLICATIONPROP\"",
+				"SELECT COUNT(*) FROM \"REPOSITORYPROP\"",
+				"SELECT COUNT(*) FROM \"USER\"",
+				"SELECT COUNT(*) FROM \"USERATT\"",
+				"SELECT COUNT(*) FROM \"USERATTMULTIVALUE\"",
+				"SELECT COUNT(*) FROM \"AUTHENTICATIONTYPEPROP\"",
+				"SELECT COUNT(*) FROM \"APPPERMISSIONPROP\"",
+				"SELECT COUNT(*) FROM \"ROLEAPPPRMPROP\"",
+				"SELECT COUNT(*) FROM \"USERAPPPRMPROP\"",
+				"SELECT COUNT(*) FROM \"SECURITYPOLICYPROP\"",
+				"SELECT COUNT(*) FROM \"USERMEMAPPROLEPROP\"",
+				"SELECT COUNT(*) FROM \"USERMEMROLEPROP\"",
+				"SELECT COUNT(*) FROM \"EVENTSUSCRIPTIONPROP\"",
+				"SELECT COUNT(*) FROM \"USERREPOSITORYPROP\"",
+				"SELECT TABLE_NAME, SCHEMA_NAME FROM SYS.TABLES WHERE (TABLE_NAME = ?) AND (SCHEMA_NAME = ?)",
+				"SELECT TABLE_NAME, SCHEMA_NAME, COLUMN_NAME FROM SYS.TABLE_COLUMNS WHERE (TABLE_NAME = ?) AND (SCHEMA_NAME = ?) AND (COLUMN_NAME = ?)"
+			};
+		}
+
+		public void getResults( int cursor ,
+		                        System.Data.IDataRecord rslt ,
+		                        Object[] buf )
+		{
+			if ( cursor < 18 )
+			{
+				((int[]) buf[0])[0] = rslt.GetInt32(0) ;
+				return;
+			}
+			for ( int i = 0 ; i < buf.Length ; i++ )
+			{
+				((string[]) buf[i])[0] = rslt.GetString(i) ;
+			}
 		}
 	}
 
