@@ -124,7 +124,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeRoleAppTypePrmProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			// ErrorMask 33 is used on every DDL in this class. Each of these ALTERs has no try, so
 			// an exception here reaches the block runner.
 			cmdBuffer = " ALTER TABLE \"ROLEAPPTYPEPRMPROP\" ALTER (\"ROLEAPPTYPEPRMPROPVALUE\" NVARCHAR(2048) NOT NULL ) ";
@@ -137,7 +136,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeAppMenuProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"APPMENUPROP\" ALTER (\"APPMNUPROPVALUE\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -148,7 +146,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeAppMenuOptionProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"APPMENUOPTIONPROP\" ALTER (\"APPMNUOPTPROPVALUE\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -159,7 +156,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeRoleProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"ROLEPROP\" ALTER (\"ROLEPROPVALUE\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -170,7 +166,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeApplicationProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"APPLICATIONPROP\" ALTER (\"APPPROPVALUE\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -181,7 +176,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeRepositoryProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"REPOSITORYPROP\" ALTER (\"REPPROPVAL\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -192,7 +186,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeUser( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			// These five columns are added as nullable with no default, so existing user rows get
 			// NULL in each of them. PreviousCheck tests for the same five names, so adding a
 			// column here also needs a matching check there.
@@ -206,7 +199,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeUserAtt( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"USERATT\" ALTER (\"USERATTVAL\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -217,7 +209,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeUserAttMultiValue( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"USERATTMULTIVALUE\" ALTER (\"USERATTMVVAL\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -228,7 +219,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeAuthenticationTypeProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"AUTHENTICATIONTYPEPROP\" ALTER (\"AUTTYPEPROPVALUE\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -239,7 +229,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeAppPermissionProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			// Keeps NOT NULL together with the wider type. If any existing row held a NULL in this
 			// column, the ALTER would fail.
 			cmdBuffer = " ALTER TABLE \"APPPERMISSIONPROP\" ALTER (\"APPPRMPROPVALUE\" NVARCHAR(2048) NOT NULL ) ";
@@ -252,7 +241,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeRoleAppPrmProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"ROLEAPPPRMPROP\" ALTER (\"ROLEAPPPRMPROPVALUE\" NVARCHAR(2048) NOT NULL ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -263,7 +251,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeUserAppPrmProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"USERAPPPRMPROP\" ALTER (\"USERAPPPRMPROPVALUE\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -274,7 +261,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeSecurityPolicyProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"SECURITYPOLICYPROP\" ALTER (\"SECPOLPROPVALUE\" NVARCHAR(2048) NOT NULL ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -285,7 +271,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeUserMemAppRoleProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"USERMEMAPPROLEPROP\" ALTER (\"USERMEMAPPROLEPROPVALUE\" NVARCHAR(2048) NOT NULL ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -296,7 +281,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeUserMemRoleProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"USERMEMROLEPROP\" ALTER (\"USERMEMROLEPROPVALUE\" NVARCHAR(2048) NOT NULL ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -307,7 +291,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeEventSuscriptionProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"EVENTSUSCRIPTIONPROP\" ALTER (\"EVESUSPROPVALUE\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -318,7 +301,6 @@ namespace Jalnora.Security.API
 		public void ReorganizeUserRepositoryProp( )
 		{
 			String cmdBuffer;
-			cmdBuffer = "";
 			cmdBuffer = " ALTER TABLE \"USERREPOSITORYPROP\" ALTER (\"USERREPPROPVALUE\" NVARCHAR(2048) ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
@@ -337,7 +319,6 @@ namespace Jalnora.Security.API
 			String cmdBuffer;
 			try
 			{
-				cmdBuffer = "";
 				// The primary key covers all three NOT NULL columns, so one user can hold several
 				// rows for the same property id as long as the tokens differ. USERPROPVALUE stays
 				// nullable.
@@ -351,7 +332,6 @@ namespace Jalnora.Security.API
 			{
 				try
 				{
-					cmdBuffer = "";
 					cmdBuffer = " DROP TABLE \"USERPROP\" ";
 					RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 					RGZ.ErrorMask = 33;
@@ -362,7 +342,6 @@ namespace Jalnora.Security.API
 				{
 					try
 					{
-						cmdBuffer = "";
 						cmdBuffer = " DROP VIEW \"USERPROP\" CASCADE ";
 						RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 						RGZ.ErrorMask = 33;
@@ -373,7 +352,6 @@ namespace Jalnora.Security.API
 					{
 						try
 						{
-							cmdBuffer = "";
 							cmdBuffer = " DROP FUNCTION \"USERPROP\" CASCADE ";
 							RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 							// The function drop alone uses ErrorMask 36 instead of 33, and its
@@ -390,7 +368,6 @@ namespace Jalnora.Security.API
 				}
 				// This runs whichever drop succeeded, and also when every drop failed. If the name
 				// is still taken, this CREATE throws.
-				cmdBuffer = "";
 				cmdBuffer = " CREATE TABLE \"USERPROP\" (\"USERGUID\" NVARCHAR(40) NOT NULL , \"USERPROPID\" NVARCHAR(60) NOT NULL , \"USERPROPTOKEN\" NVARCHAR(40) NOT NULL , \"USERPROPVALUE\" NVARCHAR(2048) , PRIMARY KEY(\"USERGUID\", \"USERPROPID\", \"USERPROPTOKEN\"))  ";
 				RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 				RGZ.ErrorMask = 33;
