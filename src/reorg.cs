@@ -124,8 +124,8 @@ namespace Jalnora.Security.API
 		public void ReorganizeRoleAppTypePrmProp( )
 		{
 			String cmdBuffer;
-			// ErrorMask 33 is used on every DDL in this class. Each of these ALTERs has no try, so
-			// an exception here reaches the block runner.
+			// ErrorMask 33 is used on every DDL in this class but CreateUserProp's function drop.
+			// Each of these ALTERs has no try, so an exception here reaches the block runner.
 			cmdBuffer = " ALTER TABLE \"ROLEAPPTYPEPRMPROP\" ALTER (\"ROLEAPPTYPEPRMPROPVALUE\" NVARCHAR(2048) NOT NULL ) ";
 			RGZ = new GeneXus.Data.ADO.GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
 			RGZ.ErrorMask = 33;
