@@ -2,7 +2,7 @@ using GeneXus.Application;
 using GeneXus.Reorg;
 using Jalnora.Security.API;
 
-public class JobTests
+public class UpgradeCaseTests
 {
 	const string Untouched = "ROLEPROPVALUE 254 YES";
 
